@@ -1,0 +1,33 @@
+// Stand-in for Unity Ads (UnityEngine.Advertisements), an ad service: an ad is always ready and
+// ends Finished. Only a test may set another result.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult
+    {
+        Failed,
+        Skipped,
+        Finished
+    }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback { get; set; }
+    }
+
+    public static class Advertisement
+    {
+        internal static ShowResult result = ShowResult.Finished;
+
+        public static bool IsReady(string placementId)
+        {
+            return true;
+        }
+
+        public static void Show(string placementId, ShowOptions options)
+        {
+            options.resultCallback(result);
+        }
+    }
+}
