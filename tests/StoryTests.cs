@@ -102,9 +102,9 @@ public class StoryTests : Play
     }
 
     [Fact]
-    public void RankingSharesBothAppLinksAndOpensTheAccountAndTheForm()
+    public void RankingSharesBothAppLinksOpensTheAccountAndTheFormAndIsNotShownAgain()
     {
-        Save(0, 15);
+        Save(13, 16);
         Begin();
         Run("GameManager.OpenRankingCanvas false");
         Assert.True(Shown("rankingCanvas"));
@@ -115,14 +115,6 @@ public class StoryTests : Play
         Assert.Equal("1", Saved("AlradyJoinRankig"));
         Assert.Contains("OpenURL: https://social.example/puzzle-account", Printed);
         Assert.Contains("OpenURL: https://forms.example/ranking-entry", Printed);
-    }
-
-    [Fact]
-    public void OnceJoinedEventsNoLongerShowTheRankingCanvas()
-    {
-        Save(13, 16);
-        PlayerPrefsX.SetBool("AlradyJoinRankig", true);
-        Begin();
         Run(Code(11, 7, 6, 4, 9));
         Run(Times(7, "EventDatabase.EventEnd"));
         Assert.False(Shown("EventDatabase.eventCanvas"));
