@@ -125,7 +125,6 @@ namespace UnityEngine
             }
             Component component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
-            component.name = name;
             components.Add(component);
             return component;
         }
