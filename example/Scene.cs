@@ -102,7 +102,12 @@ public class Scene
             switch (words[0])
             {
                 case "click":
-                    Find(words[1]).GetComponent<Button>().onClick.Invoke();
+                    // The engine sends no tap to a button that is off or not interactable.
+                    Button button = Find(words[1]).GetComponent<Button>();
+                    if (button.gameObject.activeSelf && button.interactable)
+                    {
+                        button.onClick.Invoke();
+                    }
                     return null;
                 case "accel":
                     float[] xyz = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();

@@ -115,8 +115,8 @@ public class EventDatabase : MonoBehaviour
             while (Alpha < 1)
             {
                 yield return new WaitForSeconds((FadeInTime * 2) / 10);
-                text.color = new Color(text.color.r, text.color.g, text.color.b, Alpha);
                 Alpha += 0.1f;
+                text.color = new Color(text.color.r, text.color.g, text.color.b, Alpha);
             }
         }
         else
@@ -124,8 +124,8 @@ public class EventDatabase : MonoBehaviour
             while (Alpha < 1)
             {
                 yield return new WaitForSeconds(FadeInTime / 10);
-                text.color = new Color(text.color.r, text.color.g, text.color.b, Alpha);
                 Alpha += 0.1f;
+                text.color = new Color(text.color.r, text.color.g, text.color.b, Alpha);
             }
         }
 

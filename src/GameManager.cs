@@ -787,8 +787,9 @@ public class GameManager : MonoBehaviour
 
         }
         
-        // Item 7 resets room 25's state to 0 both here and again in ChangeStateByItem.
-        if (ItemNum == 7)
+        // Item 7 resets room 25's state to 0 both here, when a slot is free for it, and again in
+        // ChangeStateByItem.
+        if (ItemNum == 7 && CheckEmptyItemBox() != null)
         {
             SceneState[25] = 0;
 
@@ -810,10 +811,15 @@ public class GameManager : MonoBehaviour
             ConsumeItem(7);
         }
 
-        // The cast throws if no slot is free, so the new item is placed only when one is.
-        int emptyBox = (int)CheckEmptyItemBox();
+        // The new item is placed only when a slot is free; otherwise it stays where it was.
+        int? emptyBox = CheckEmptyItemBox();
 
-        ItemHave[emptyBox] = ItemNum;
+        if (emptyBox == null)
+        {
+            return;
+        }
+
+        ItemHave[(int)emptyBox] = ItemNum;
 
         ChangeStateByItem(ItemNum);
 

@@ -23,9 +23,9 @@ public class UnityAdsButton : MonoBehaviour
 
     void Update()
     {
-        // Showing or hiding the button every frame keeps it clickable only while the placement has
-        // an ad ready.
-        if (m_Button) { AdButton.SetActive(Advertisement.IsReady(placementId)); }
+        // Turning the button on or off every frame keeps it clickable only while the placement has
+        // an ad ready; the object stays active, so this check goes on running.
+        if (m_Button) { m_Button.interactable = Advertisement.IsReady(placementId); }
     }
 
     void ShowAd()

@@ -1,5 +1,5 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements), an ad service: an ad is always ready and
-// ends Finished. Only a test may set another result.
+// Stand-in for Unity Ads (UnityEngine.Advertisements), an ad service: an ad is ready and ends
+// Finished. Only a test may set it not ready or set another result.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -20,9 +20,11 @@ namespace UnityEngine.Advertisements
     {
         internal static ShowResult result = ShowResult.Finished;
 
+        internal static bool ready = true;
+
         public static bool IsReady(string placementId)
         {
-            return true;
+            return ready;
         }
 
         public static void Show(string placementId, ShowOptions options)

@@ -75,6 +75,19 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void AdButtonWorksOnceAnAdIsReady()
+    {
+        Save(0, 15);
+        Advertisement.ready = false;
+        Begin();
+        Run("GameManager.PushHintButton 1", "click UnityAdsButton");
+        Assert.False(Shown("HintCanvas"));
+        Advertisement.ready = true;
+        Run("GameManager.PushHintButton 1", "click UnityAdsButton");
+        Assert.True(Shown("HintCanvas"));
+    }
+
+    [Fact]
     public void Hint2AtStage14ShowsTheAnswerAndTheShareButton()
     {
         Save(14);

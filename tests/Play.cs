@@ -28,6 +28,7 @@ public abstract class Play : IDisposable
     {
         Console.SetOut(console);
         Advertisement.result = ShowResult.Finished;
+        Advertisement.ready = true;
         Directory.Delete(folder, true);
     }
 

@@ -46,6 +46,17 @@ public class PlayTests : Play
     }
 
     [Fact]
+    public void ItemIsLeftInTheRoomWhenAllSlotsAreFull()
+    {
+        Save(9, 15, 1, 8, 6, 2);
+        PlayerPrefsX.SetIntArray("SceneState", new int[38].Select((state, room) => room == 25 ? 1 : 0).ToArray());
+        Begin();
+        Run("GameManager.GetItem 7");
+        Assert.True(Shown("itemGetTrriger[5]"));
+        Assert.Equal("itemImage[2]", Sprite("itemButtonImage[4]"));
+    }
+
+    [Fact]
     public void SelectedItemUsedAtItsStageAdvancesAndTradesItems()
     {
         Save(1, 15, 1, 8);
